@@ -194,7 +194,7 @@ public class JobTests
 
 		Assert.Equal(1.5f, player.loopSoundSource.pitch);
 		Assert.Equal(0.25f, player.loopSoundSource.volume);
-		Assert.All(scene.All<AudioSource>().Where(s => s.gameObject.name == "LoopSoundObject_hum"), s => Assert.Equal(0.25f, s.volume));
+		Assert.Equal(0.25f, scene.All<AudioSource>().Single(s => s.gameObject.name == "LoopSoundObject_hum").volume);
 	}
 
 	[Fact]
