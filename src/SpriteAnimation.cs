@@ -28,7 +28,7 @@ public class SpriteAnimation : MonoBehaviour
 	protected float mDelta = 0f;
 	protected int mIndex = 0;
 	protected bool mActive = true;
-	protected List<Sprite> mSpriteNames = new List<Sprite>();
+	protected List<Sprite> mSpriteList = new List<Sprite>();
 	public Sprite[] sprites;
 	public int framesPerSecond = 30;
 	public bool loop = true;
@@ -41,7 +41,7 @@ public class SpriteAnimation : MonoBehaviour
 	private void Start()
 	{
 		RebuildSpriteList();
-		frames = mSpriteNames.Count;
+		frames = mSpriteList.Count;
 	}
 
 	private void Update()
@@ -56,13 +56,13 @@ public class SpriteAnimation : MonoBehaviour
 	{
 		// Without a UI2DSprite the list stays empty and the animation never advances.
 		if (mSprite == null) mSprite = GetComponent<UI2DSprite>();
-		mSpriteNames.Clear();
+		mSpriteList.Clear();
 
 		if (mSprite != null && sprites.Length > 0)
 		{
 			foreach (Sprite s in sprites)
 			{
-				mSpriteNames.Add(s);
+				mSpriteList.Add(s);
 			}
 		}
 	}
@@ -74,8 +74,8 @@ public class SpriteAnimation : MonoBehaviour
 	public void Reset()
 	{
 		mIndex = 0;
-		if (mSprite != null && mSpriteNames.Count > 0)
-			mSprite.sprite2D = mSpriteNames[mIndex];
+		if (mSprite != null && mSpriteList.Count > 0)
+			mSprite.sprite2D = mSpriteList[mIndex];
 	}
 	public void Play()
 	{
@@ -98,7 +98,7 @@ public class SpriteAnimation : MonoBehaviour
 		if (mIsPressed)
 		{
 			// At least two frames are needed for anything to change.
-			if (mSpriteNames.Count > 1 && framesPerSecond > 0f)
+			if (mSpriteList.Count > 1 && framesPerSecond > 0f)
 			{
 				// NGUI's RealTime is not scaled by Time.timeScale, so the animation keeps running
 				// while the game is paused.
@@ -112,7 +112,7 @@ public class SpriteAnimation : MonoBehaviour
 				{
 					mDelta = (rate > 0f) ? mDelta - rate : 0f;
 
-					if (++mIndex >= mSpriteNames.Count)
+					if (++mIndex >= mSpriteList.Count)
 					{
 						if (loop)
 						{
@@ -121,11 +121,11 @@ public class SpriteAnimation : MonoBehaviour
 						else
 						{
 							// A non-looping animation holds its last frame.
-							mIndex = mSpriteNames.Count - 1;
+							mIndex = mSpriteList.Count - 1;
 						}
 					}
 
-					mSprite.sprite2D = mSpriteNames[mIndex];
+					mSprite.sprite2D = mSpriteList[mIndex];
 				}
 			}
 		}
