@@ -34,7 +34,7 @@ public class SpriteAnimation : MonoBehaviour
 	public bool loop = true;
 
 	private int frames = 0;
-	private bool mIsPressed;
+	private bool mIsPlaying;
 	#endregion
 
 	// Use this for initialization
@@ -79,23 +79,23 @@ public class SpriteAnimation : MonoBehaviour
 	}
 	public void Play()
 	{
-		if (!mIsPressed)
+		if (!mIsPlaying)
 		{
-			mIsPressed = true;
+			mIsPlaying = true;
 		}
 	}
 
 	public void Stop()
 	{
-		if (mIsPressed)
+		if (mIsPlaying)
 		{
-			mIsPressed = false;
+			mIsPlaying = false;
 		}
 	}
 
 	public void PerformAction ()
 	{
-		if (mIsPressed)
+		if (mIsPlaying)
 		{
 			// At least two frames are needed for anything to change.
 			if (mSpriteList.Count > 1 && framesPerSecond > 0f)
@@ -129,7 +129,7 @@ public class SpriteAnimation : MonoBehaviour
 				}
 			}
 		}
-		else if (!mIsPressed)
+		else if (!mIsPlaying)
 		{
 			// While stopped, Reset runs every frame to keep the first frame shown.
 			Reset();
