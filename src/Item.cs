@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Item : MonoBehaviour
 {
-	private Main gs;
+	private Main main;
 	public UI2DSprite laserSprite;
 
 	public bool isPressed;
@@ -18,7 +18,7 @@ public class Item : MonoBehaviour
 	private void Awake()
 	{
 		// Main.Instance is only set once Main's Awake has run, so it is null before that.
-		gs = Main.Instance;
+		main = Main.Instance;
 	}
 	private void Start()
 	{
